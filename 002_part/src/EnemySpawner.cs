@@ -132,7 +132,7 @@ public class EnemySpawner : MonoBehaviour {
 					SpawnPoints.AddRange(GameObject.FindGameObjectsWithTag("SpawnPoint"));
 					// Rounding the scaled random value gives the first and last points half the
 					// weight of the others.
-					RandomSpawnPoint = SpawnPoints[(int) Mathf.Round(UnityEngine.Random.value * (SpawnPoints.Count - 1))];
+					RandomSpawnPoint = (UnityEngine.Object)SpawnPoints[(int) Mathf.Round(UnityEngine.Random.value * (SpawnPoints.Count - 1))];
 					Instantiate(SpawnOrder[0] as Transform, ((GameObject)RandomSpawnPoint).transform.position, Quaternion.identity);
 					SpawnOrder.RemoveAt(0);
 			

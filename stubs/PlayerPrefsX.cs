@@ -1,0 +1,8 @@
+// Stand-in for the PlayerPrefsX helper: a bool kept as 1/0 through PlayerPrefs.
+using UnityEngine;
+
+public static class PlayerPrefsX
+{
+	public static void SetBool(string name, bool value) { PlayerPrefs.SetInt(name, value ? 1 : 0); }
+	public static bool GetBool(string name) { return PlayerPrefs.GetInt(name) == 1; }
+}
