@@ -23,7 +23,7 @@ namespace UnityEngine
 		public string kind;
 		public Rect rect;
 		public string text;
-		public override string ToString() { return kind + " " + rect + " " + text; }
+		public override string ToString() { return kind + " " + rect + " " + text.Replace("\n", "\\n"); }
 	}
 
 	public static class GUI
