@@ -63,13 +63,8 @@ public static class Scenes
 		gui.ClickSound = Clip("click");
 	}
 
-	static GameObject Prefab(string name, string tag = "Untagged")
-	{
-		var go = new GameObject(name) { tag = tag };
-		return go;
-	}
-
-	static T With<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+	/// <summary>An object for a prefab: EngineHost.Prefab keeps it out of the scene once it is built.</summary>
+	static GameObject Prefab(string name, string tag = "Untagged") { return new GameObject(name) { tag = tag }; }
 
 	static BoxCollider Collider(GameObject go, float size)
 	{
@@ -102,23 +97,23 @@ public static class Scenes
 	static void Arm(MonoBehaviour controls, Transform reticle)
 	{
 		GameObject gunShot = Prefab("GunShot");
-		With<Rigidbody>(gunShot).useGravity = false;
+		gunShot.AddComponent<Rigidbody>().useGravity = false;
 		Collider(gunShot, 0.1f);
-		With<GunShot>(gunShot);
+		gunShot.AddComponent<GunShot>();
 		GameObject rocketShot = Prefab("RocketShot");
-		With<Rigidbody>(rocketShot);
+		rocketShot.AddComponent<Rigidbody>();
 		Collider(rocketShot, 0.1f);
-		With<AudioSource>(rocketShot);
-		With<RocketShot>(rocketShot).HitSound = Clip("rocket_hit");
+		rocketShot.AddComponent<AudioSource>();
+		rocketShot.AddComponent<RocketShot>().HitSound = Clip("rocket_hit");
 		Object("Smoke", parent: rocketShot.transform).AddComponent<ParticleEmitter>();
 		GameObject laserShot = Prefab("LaserShot");
-		With<LineRenderer>(laserShot);
-		With<LaserShot>(laserShot);
+		laserShot.AddComponent<LineRenderer>();
+		laserShot.AddComponent<LaserShot>();
 		GameObject laserMuzzle = Prefab("LaserShotMuzzle");
-		With<ParticleEmitter>(laserMuzzle);
+		laserMuzzle.AddComponent<ParticleEmitter>();
 		GameObject shield = Prefab("ShieldEffect");
-		With<Renderer>(shield);
-		With<Shield>(shield);
+		shield.AddComponent<Renderer>();
+		shield.AddComponent<Shield>();
 		var fields = new Dictionary<string, object> {
 			{ "Reticle", reticle },
 			{ "MaxSpeed", 3f },
@@ -145,7 +140,7 @@ public static class Scenes
 	static Transform Droppable(string name, int gunAmmo, int rocketAmmo, int repair)
 	{
 		GameObject go = Prefab(name);
-		var drop = With<Droppable>(go);
+		var drop = go.AddComponent<Droppable>();
 		drop.GunAmmo = gunAmmo;
 		drop.RocketAmmo = rocketAmmo;
 		drop.Repair = repair;
@@ -155,9 +150,9 @@ public static class Scenes
 	static Transform Enemy(string name, int attackType, float attackRange, Transform attackShot, Transform dead, Transform[] drops)
 	{
 		GameObject go = Prefab(name, "Enemy");
-		With<Animation>(go);
+		go.AddComponent<Animation>();
 		Collider(go, 1.4f);
-		var enemy = With<Enemy>(go);
+		var enemy = go.AddComponent<Enemy>();
 		enemy.AttackType = attackType;
 		enemy.AttackDamage = 10;
 		enemy.AttackRange = attackRange;
@@ -183,12 +178,12 @@ public static class Scenes
 
 		Transform[] drops = { Droppable("GunAmmoDrop", 100, 0, 0), Droppable("RocketAmmoDrop", 0, 10, 0), Droppable("RepairDrop", 0, 0, 20) };
 		GameObject enemyShot = Prefab("EnemyShot");
-		With<Rigidbody>(enemyShot);
-		With<EnemyShot>(enemyShot);
+		enemyShot.AddComponent<Rigidbody>();
+		enemyShot.AddComponent<EnemyShot>();
 		Object("Trail", parent: enemyShot.transform).AddComponent<ParticleEmitter>();
 		Transform shot = EngineHost.Prefab(enemyShot);
 		GameObject deadEnemy = Prefab("EnemyDead");
-		With<EnemyDead>(deadEnemy);
+		deadEnemy.AddComponent<EnemyDead>();
 		Transform dead = EngineHost.Prefab(deadEnemy);
 
 		GameObject spawnerObject = Object("EnemySpawner");

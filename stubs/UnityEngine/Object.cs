@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -35,16 +36,11 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject clone = source.CloneTree(map);
 			clone.name = source.name + "(Clone)";
-			foreach (Object copy in map.Values) {
-				var script = copy as MonoBehaviour;
-				if (script != null) script.Remap(map);
-			}
+			List<MonoBehaviour> scripts = map.Values.OfType<MonoBehaviour>().ToList();
+			foreach (MonoBehaviour script in scripts) script.Remap(map);
 			clone.transform.position = position;
 			clone.transform.rotation = rotation;
-			foreach (Object copy in map.Values) {
-				var script = copy as MonoBehaviour;
-				if (script != null) World.Wake(script);
-			}
+			foreach (MonoBehaviour script in scripts) World.Wake(script);
 			return map[original];
 		}
 
@@ -61,7 +57,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		internal bool activeSelf_ = true;
+		bool active = true;
 		internal bool kept;
 		internal bool prefab;
 		internal readonly List<Component> components = new List<Component>();
@@ -75,12 +71,12 @@ namespace UnityEngine
 			World.objects.Add(this);
 		}
 
-		public bool activeSelf { get { return activeSelf_; } }
+		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
-			get { return activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public void SetActive(bool value) { activeSelf_ = value; }
+		public void SetActive(bool value) { active = value; }
 
 		void Attach(Component c)
 		{
@@ -119,7 +115,7 @@ namespace UnityEngine
 
 		internal GameObject CloneTree(Dictionary<Object, Object> map)
 		{
-			var clone = new GameObject(name) { tag = tag, activeSelf_ = activeSelf_ };
+			var clone = new GameObject(name) { tag = tag, active = active };
 			map[this] = clone;
 			map[transform] = clone.transform;
 			clone.transform.localScale = transform.localScale;
@@ -292,7 +288,13 @@ namespace UnityEngine
 			} catch (Exception e) {
 				World.Report(e, owner.GetType().Name + ".coroutine");
 			}
-			if (!more) { done = true; return; }
+			if (!more) {
+				// Whatever waits for this one goes on in the same frame, as with yield return StartCoroutine.
+				done = true;
+				foreach (Coroutine co in World.coroutines.ToArray())
+					if (co.waitingFor == this && !co.done) co.Step();
+				return;
+			}
 			var wait = routine.Current as WaitForSeconds;
 			if (wait != null) resumeAt = World.time + wait.seconds;
 			waitingFor = routine.Current as Coroutine;
