@@ -93,7 +93,7 @@ public static class Scenes
 	}
 
 	/// <summary>Fills the fields that PlayerControls and ThirdPersonPlayerControls share by name, as a
-	/// scene file does: the reticle, shot prefabs, sounds and HUD art.</summary>
+	/// scene file does: the walking speed, the reticle, shot prefabs, sounds and HUD art.</summary>
 	static void Arm(MonoBehaviour controls, Transform reticle)
 	{
 		GameObject gunShot = Prefab("GunShot");
@@ -202,7 +202,7 @@ public static class Scenes
 		spawner.NewWaveSound = Clip("new_wave");
 		spawner.GUIskin = new GUISkin();
 		foreach (float x in new[] { -4f, 4f }) {
-			GameObject point = Object("SpawnPoint", x, 0, 8);
+			GameObject point = Object("SpawnPoint", x, 0, 6);
 			point.tag = "SpawnPoint";
 			point.AddComponent<SpawnPoint>();
 		}

@@ -167,7 +167,7 @@ public class GameTests
 		Play.Do("frames 62");
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		Assert.Single(enemies);
-		Assert.True(enemies[0].transform.position.z > 7.5f);
+		Assert.True(enemies[0].transform.position.z > 5.5f);
 		Play.Do("frames 61");
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Enemy").Length);
 
