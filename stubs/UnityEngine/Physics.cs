@@ -89,9 +89,9 @@ namespace UnityEngine
 				body.transform.position = to;
 				foreach (Collider own in colliders.Where(c => c.gameObject == body.gameObject))
 					foreach (Collider other in colliders) {
-						float t;
-						if (other.transform.root == body.transform.root || !Sweep(from, to, other.transform.position, own.radius + other.radius, out t))
-							continue;
+						if (other.transform.root == body.transform.root) continue;
+						float t = Entry(from, to - from, other.transform.position, own.radius + other.radius);
+						if (t < 0 || t > 1) continue;
 						var pair = new KeyValuePair<Collider, Collider>(own, other);
 						now.Add(pair);
 						if (touching.Contains(pair)) continue;
@@ -114,18 +114,16 @@ namespace UnityEngine
 			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = point, normal = normal } } };
 		}
 
-		/// <summary>Where along a to b (0..1) a point first comes within r of c.</summary>
-		static bool Sweep(Vector3 a, Vector3 b, Vector3 c, float r, out float t)
+		/// <summary>How far along d, in lengths of d, a point moving from o first comes within r of c:
+		/// 0 when it starts within, negative when it never does.</summary>
+		static float Entry(Vector3 o, Vector3 d, Vector3 c, float r)
 		{
-			t = 0;
-			Vector3 d = b - a, m = a - c;
+			Vector3 m = o - c;
 			float cc = Vector3.Dot(m, m) - r * r;
-			if (cc <= 0) return true;
-			float aa = Vector3.Dot(d, d), bb = Vector3.Dot(m, d);
-			float disc = bb * bb - aa * cc;
-			if (aa < 1e-12f || disc < 0) return false;
-			t = (-bb - (float)Math.Sqrt(disc)) / aa;
-			return t >= 0 && t <= 1;
+			if (cc <= 0) return 0;
+			float aa = Vector3.Dot(d, d), bb = Vector3.Dot(m, d), disc = bb * bb - aa * cc;
+			if (aa < 1e-12f || disc < 0) return -1;
+			return (-bb - (float)Math.Sqrt(disc)) / aa;
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
@@ -141,14 +139,9 @@ namespace UnityEngine
 			Vector3 dir = direction.normalized;
 			bool found = false;
 			foreach (Collider c in World.Active<Collider>()) {
-				Vector3 m = origin - c.transform.position;
-				float r = c.radius;
-				float cc = Vector3.Dot(m, m) - r * r;
-				if (cc <= 0) continue;
-				float b = Vector3.Dot(m, dir), disc = b * b - cc;
-				if (disc < 0) continue;
-				float t = -b - (float)Math.Sqrt(disc);
-				if (t < 0 || t > maxDistance) continue;
+				// A collider that holds the origin gives 0 and is skipped.
+				float t = Entry(origin, dir, c.transform.position, c.radius);
+				if (t <= 0 || t > maxDistance) continue;
 				maxDistance = t;
 				hitInfo = new RaycastHit { collider = c, point = origin + dir * t, distance = t };
 				found = true;
