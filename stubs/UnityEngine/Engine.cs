@@ -16,7 +16,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
 		internal static readonly Dictionary<string, KeyValuePair<string, Action>> scenes =
 			new Dictionary<string, KeyValuePair<string, Action>>(StringComparer.OrdinalIgnoreCase);
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 		internal static TextWriter output = Console.Out;
 		internal static bool building;
 		internal static int frameCount;
@@ -31,20 +31,25 @@ namespace UnityEngine
 			Print(e.GetType().Name + ": " + e.Message + " (" + where + ")");
 		}
 
+		/// <summary>A script type's method by name, public or not, looked up once; null when it has none.</summary>
+		internal static MethodInfo Method(Type type, string name)
+		{
+			var key = new KeyValuePair<Type, string>(type, name);
+			MethodInfo m;
+			if (!methods.TryGetValue(key, out m))
+				methods[key] = m = type.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			return m;
+		}
+
 		/// <summary>Calls a script's method by name, public or not; false when it has none.</summary>
 		internal static bool Call(MonoBehaviour script, string name, params object[] args)
 		{
-			Type type = script.GetType();
-			MethodInfo m;
-			if (!methods.TryGetValue(type.FullName + "." + name, out m)) {
-				m = type.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-				methods[type.FullName + "." + name] = m;
-			}
+			MethodInfo m = Method(script.GetType(), name);
 			if (m == null) return false;
 			try {
 				m.Invoke(script, args.Length == 0 ? null : args);
 			} catch (TargetInvocationException e) {
-				Report(e.InnerException, type.Name + "." + name);
+				Report(e.InnerException, script.GetType().Name + "." + name);
 			}
 			return true;
 		}

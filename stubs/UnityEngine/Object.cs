@@ -239,8 +239,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-			return StartCoroutine((IEnumerator)m.Invoke(this, null));
+			return StartCoroutine((IEnumerator)World.Method(GetType(), methodName).Invoke(this, null));
 		}
 	}
 
