@@ -16,7 +16,7 @@ public static class Scenes
 	}
 
 	static Texture2D Texture(string name, int width, int height) { return new Texture2D(width, height) { name = name }; }
-	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
+	static AudioClip Clip(string name) { return new AudioClip { name = name, length = 1 }; }
 
 	static GameObject Object(string name, float x = 0, float y = 0, float z = 0, Transform parent = null)
 	{

@@ -44,9 +44,11 @@ public class GameTests
 		Play.Do("release d", "hold a", "hold s", "frames 400", "release a", "release s");
 		Assert.Equal(new Vector3(-6, 0, -6), mech.position);
 
+		Mech.Shield = 50;
 		Play.Do("press p", "stick 0 0 1", "frames 30");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(-6, mech.position.z, 3);
+		Assert.Equal(50, Mech.Shield);
 		Play.Do("press p", "frames 120");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(mech.position.z > -4);
@@ -71,7 +73,12 @@ public class GameTests
 		Assert.Equal(19, Mech.RocketAmmo);
 		Assert.Equal(1, Stats.CurrentRocketShots);
 
-		Play.Do("scroll 1", "hold mouse 0", "frames 90", "release mouse 0", "frames 1");
+		Play.Do("scroll 1", "hold mouse 0", "frames 1");
+		Assert.Equal(Mech.LaserShotPowerUpSound, Mech.audio.lastPlayed);
+		Mech.audio.PlayOneShot(Mech.GunShotEndSound);
+		Play.Do("frames 89");
+		Assert.Equal(Mech.GunShotEndSound, Mech.audio.lastPlayed);
+		Play.Do("release mouse 0", "frames 1");
 		Assert.Equal(3, Mech.CurrentWeapon);
 		var laser = Play.Find<LaserShot>("LaserShot(Clone)");
 		Assert.Equal(5.5f, laser.Damage, 1);
@@ -120,6 +127,19 @@ public class GameTests
 		enemy.Health = 100;
 		Play.Do("press 3", "hold mouse 0", "frames 90", "release mouse 0", "frames 40");
 		Assert.Equal(95, enemy.Health);
+
+		Play.Start("Game");
+		enemy = Spawn(1, 2.2f);
+		Play.Do("stick 1 0 1", "frames 15", "press 2", "hold mouse 0", "frames 1", "release mouse 0");
+		FramesWhile(() => enemy, 100);
+		Assert.Equal(1, Stats.CurrentEnemiesKilledByRocket);
+		Assert.Equal("rocket_hit", Play.Find<AudioSource>("One shot audio").lastPlayed.name);
+
+		Play.Start("Game");
+		Play.Find("Statistics").SetActive(false);
+		Play.Find<Destructible>("Crate").Health = 0;
+		Play.Do("frames 3");
+		Assert.Equal(1, Play.Count("CrateDead(Clone)"));
 	}
 
 	[Fact]
@@ -162,8 +182,10 @@ public class GameTests
 	{
 		Play.Start("Game");
 		var spawner = Play.Find<EnemySpawner>("EnemySpawner");
-		Play.Do("frames 181");
-		Assert.Equal(2, spawner.CurrentLevel);
+		Play.Do("frames 1");
+		Assert.True(Play.Drawn("Box[Wave]", "P R E P A R E  F O R   W A V E  1"));
+		Play.Do("frames 180");
+		Assert.Equal(1, spawner.CurrentLevel);
 		Play.Do("frames 62");
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
 		Assert.Single(enemies);
@@ -171,12 +193,13 @@ public class GameTests
 		Play.Do("frames 61");
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("Enemy").Length);
 
-		KillEnemiesWhile(() => Stats.CurrentHighestWave < 2);
+		KillEnemiesWhile(() => Stats.CurrentHighestWave < 1);
+		Assert.Equal(500, Stats.CurrentHighScore);
 		Play.Do("frames 30");
 		Assert.Contains(EngineHost.Controls, c => c.kind == "Box[Wave]" && c.rect.height > 30);
-		Assert.Equal(2, spawner.CurrentLevel);
+		Assert.Equal(1, spawner.CurrentLevel);
 		Play.Do("frames 151");
-		Assert.Equal(3, spawner.CurrentLevel);
+		Assert.Equal(2, spawner.CurrentLevel);
 	}
 
 	[Fact]
@@ -185,7 +208,7 @@ public class GameTests
 		Play.Start("Game");
 		KillEnemiesWhile(() => EngineHost.SceneName == "Game");
 		Assert.Equal("win", EngineHost.SceneName);
-		// Start sets up the first level's enemies too, so the second wave holds both: 15 kills in all.
+		// Three waves of five enemies: 15 kills in all.
 		Assert.Equal(1500, PlayerPrefs.GetInt("HighScore"));
 		Assert.Equal(3, PlayerPrefs.GetInt("HighestWave"));
 		Play.Do("frames 1");
@@ -339,15 +362,15 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TheThirdPersonMechMovesByItsFacingAimsAtTheReticleAndFires()
+	public void TheThirdPersonMechWalksTheWayOfTheKeysAimsAtTheReticleAndFires()
 	{
 		Play.Start("ThirdPerson");
 		var mech = Play.Find<ThirdPersonPlayerControls>("PlayerMech");
 		Transform camera = Play.Find("Main Camera").transform;
-		mech.transform.eulerAngles = new Vector3(0, 90, 0);
-		Play.Do("hold w", "frames 30", "release w");
-		Assert.True(mech.transform.position.x > 0.5f);
+		Play.Do("hold d", "frames 60", "release d");
+		Assert.True(mech.transform.position.x > 2);
 		Assert.Equal(0, mech.transform.position.z, 2);
+		Assert.Equal(180, mech.transform.eulerAngles.y, 0);
 		Assert.Equal(new Vector3(0, 0, -4), camera.position - new Vector3(mech.transform.position.x, 3, mech.transform.position.z));
 
 		Play.Do("mouse 700 240", "hold mouse 0", "frames 13");

@@ -70,8 +70,9 @@ public class Destructible : MonoBehaviour {
 			Controls.HighScore += ScoreValue;  	// update SCORE		
 		}
 
-		// Runs even when no player was found, so a Statistics object must exist in the scene.
-		Stats.CurrentHighScore += ScoreValue;	
+		// Start leaves Stats null in a scene without a Statistics object.
+		if (Stats)
+			Stats.CurrentHighScore += ScoreValue;	
 		Destroy(gameObject);
 	}	
 	

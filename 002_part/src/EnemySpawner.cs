@@ -90,12 +90,15 @@ public class EnemySpawner : MonoBehaviour {
 			// Reaching LastLevel after a cleared wave records statistics and loads the win scene.
 			if (CurrentLevel < LastLevel) {
 				
-				if (Firstlevel) Firstlevel = false;
 				StartNewLevel = true;
 				
-				//Increment levels, call LevelSetup to recalculate enemy stuffs
-	            CurrentLevel++;
-	            LevelSetup();
+				//Increment levels, call LevelSetup to recalculate enemy stuffs; the first wave
+				//spawns the level that Start set up
+				if (Firstlevel) Firstlevel = false;
+				else {
+		            CurrentLevel++;
+		            LevelSetup();
+				}
 	
 	            
 	
@@ -216,7 +219,7 @@ public class EnemySpawner : MonoBehaviour {
 		GUI.skin = GUIskin;
 		
 		GUI.Box( new Rect(0,Screen.height*0.8f,Screen.width,GUIbar1Height), "E N E M I E S   A N N I H I L A T E D !", "Wave");
-		GUI.Box( new Rect(0,Screen.height*0.8f,Screen.width,GUIbar2Height), "P R E P A R E  F O R   W A V E  " + (CurrentLevel+1), "Wave");
+		GUI.Box( new Rect(0,Screen.height*0.8f,Screen.width,GUIbar2Height), "P R E P A R E  F O R   W A V E  " + (Firstlevel ? CurrentLevel : CurrentLevel+1), "Wave");
 		
 		if (!Firstlevel) {
 			// Bar heights ease toward 64 then shrink by 20% per GUI call at set fractions of

@@ -26,9 +26,9 @@ public class GunShot : MonoBehaviour {
 			if(GunShotHitEnemy)
 				Instantiate(GunShotHitEnemy, pos, rot);
 			
-			// The kill is counted only on the hit that takes health to zero or below, before
-			// Enemy.Update removes it; further hits that same frame count again.
-			if (collision.transform.GetComponent<Enemy>().Health <= 0)
+			// The kill is counted only on the hit that takes health from above zero to zero or
+			// below, before Enemy.Update removes it.
+			if (collision.transform.GetComponent<Enemy>().Health <= 0 && collision.transform.GetComponent<Enemy>().Health + (int)Damage > 0)
 				GameObject.Find("Statistics").GetComponent<Statistics>().CurrentEnemiesKilledByGun++;
 			
 		} else if(GunShotHit) {

@@ -137,10 +137,12 @@ public class MainMenu : MonoBehaviour {
 		// prompt, and from the prompt back to home.
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
-			// The help sprite is reset here because helpButton sets it to its "off" look.
+			// The help and about sprites are reset here because their buttons set them to their
+			// "off" look.
 			if(NGUITools.GetActive(helpPanel) || NGUITools.GetActive(aboutPanel))
 			{
 				help.GetComponent<UISprite> ().spriteName="last_stand_help_on";
+				about.GetComponent<UISprite> ().spriteName="last_stand_about_on";
 				NGUITools.SetActive(homePanel,true);
 				NGUITools.SetActive(helpPanel, false);
 				NGUITools.SetActive(aboutPanel, false);

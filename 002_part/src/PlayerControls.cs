@@ -246,9 +246,9 @@ public class PlayerControls : MonoBehaviour {
 			TimeSinceLastGunShot += Time.deltaTime;
 			TimeSinceLastRocketShot += Time.deltaTime;
 			if (CurrentWeapon == 1) {
-				if (Input.GetKey("mouse 0") && GunAmmo > 0) {
-					// Each volley fires both guns at once, so GunAmmo drops by 2 per shot. With an
-					// odd count it can go to -1.
+				if (Input.GetKey("mouse 0") && GunAmmo > 1) {
+					// Each volley fires both guns at once, so GunAmmo drops by 2 per shot and a
+					// volley needs two rounds.
 					if (TimeSinceLastGunShot > GunShotRate) {
 						TimeSinceLastGunShot = 0.0f;
 						if (GunShot) {
@@ -334,9 +334,9 @@ public class PlayerControls : MonoBehaviour {
 						}
 						RocketClone.rigidbody.AddForce(RocketClone.up * -150.0f);
 					}
-					if (RocketShotMuzzle) {
+					// The muzzle is placed at RocketClone, so it needs the RocketShot prefab too.
+					if (RocketShotMuzzle && RocketShot) {
 						Transform clone1;
-						// Uses RocketClone, which is null when no RocketShot prefab is assigned.
 						clone1 = Instantiate(RocketShotMuzzle, RocketClone.position, UpperBody.rotation) as Transform;
 						clone1.Translate(clone1.transform.forward * 0.1f, Space.World);
 					}
@@ -358,7 +358,8 @@ public class PlayerControls : MonoBehaviour {
 						LaserTipRotation += TimeSinceLaserPowerUp * 50;
 					}
 					PowerUp.particleEmitter.emit = true;
-					if (LaserShotPowerUpSound) {
+					// The power-up sound starts once, when the trigger is pressed.
+					if (LaserShotPowerUpSound && Input.GetKeyDown("mouse 0")) {
 						audio.PlayOneShot(LaserShotPowerUpSound);
 					}
 				}
@@ -427,13 +428,13 @@ public class PlayerControls : MonoBehaviour {
 			CurrentWeapon = 3;
 		}
 		
-		// Shield Regenerate
+		// Shield Regenerate, stopped with time while paused
 		if (Shield < MaxShield) {
-			Shield += ShieldRegenerate;
+			Shield += ShieldRegenerate * Time.timeScale;
 		} else if (Shield != MaxShield) {
 			Shield = MaxShield;
 		}
-		Mathf.Clamp(Shield, 0, MaxShield);
+		Shield = Mathf.Clamp(Shield, 0, MaxShield);
 		
 		// Damage Effects
 		if (Health <= MaxHealth * 0.5f) {

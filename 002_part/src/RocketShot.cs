@@ -92,7 +92,8 @@ public class RocketShot : MonoBehaviour
 		
 		if (HitSound)
 		{
-			audio.PlayOneShot (HitSound);
+			// played at the hit, since the rocket and its own audio source go this frame
+			AudioSource.PlayClipAtPoint (HitSound, position);
 		}
 			
 		if (RocketShotHit)
@@ -114,11 +115,11 @@ public class RocketShot : MonoBehaviour
 		
 		foreach (GameObject Enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 		{
-			if (Vector3.Distance (Enemy.transform.position, transform.position) < HitRange)
+			if (Vector3.Distance (Enemy.transform.position, transform.position) < HitRange && Enemy.GetComponent<Enemy>().Health > 0)
 			{
 				// Splash damage is 40% of Damage, rounded; with Damage 1 it rounds to 0, so only
 				// Damage 2 or more splashes. A directly hit enemy in range takes both splash and
-				// direct damage and may be counted as killed twice.
+				// direct damage; enemies already dead are passed over, so a kill counts once.
 				Enemy.GetComponent<Enemy>().Health -= (int)Mathf.Round(Damage * 0.4f);
 				
 				if (Enemy.GetComponent<Enemy>().Health <= 0)
@@ -128,7 +129,7 @@ public class RocketShot : MonoBehaviour
 			}
 		}
 		
-		if (collision.collider.tag == "Enemy")
+		if (collision.collider.tag == "Enemy" && collision.transform.GetComponent<Enemy>().Health > 0)
 		{
 			collision.transform.GetComponent<Enemy>().Health -= Damage;
 			

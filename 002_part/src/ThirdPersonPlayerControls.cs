@@ -124,9 +124,9 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 			// never set to exactly zero, and the decay rate depends on frame rate.
 			SpeedX *= 0.9f;
 		}
-		// Translate moves in local space, and the body yaws below, so the x and z clamps that
-		// follow act on world position after the move.
-		transform.Translate(Vector3.right * SpeedX * Time.deltaTime);
+		// Moves along the world axes, as the keys do, while the body yaws below toward the
+		// heading; the x and z clamps that follow act on world position after the move.
+		transform.Translate(Vector3.right * SpeedX * Time.deltaTime, Space.World);
 
 		if(transform.position.x > BoxMovementLimit.x) {
 			transform.position = new Vector3(BoxMovementLimit.x, transform.position.y, transform.position.z);
@@ -157,7 +157,7 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 			SpeedY *= 0.9f;
 		}
 
-		transform.Translate(Vector3.forward * SpeedY * Time.deltaTime);
+		transform.Translate(Vector3.forward * SpeedY * Time.deltaTime, Space.World);
 
 		if(transform.position.z > BoxMovementLimit.y) {
 			transform.position = new Vector3(transform.position.x, transform.position.y, BoxMovementLimit.y);
@@ -224,8 +224,8 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 		TimeSinceLastRocketShot += Time.deltaTime;
 		
 		if(CurrentWeapon == 1) {
-			// Two shots are fired per trigger but only "> 0" is tested, so odd ammo can reach -1.
-			if(Input.GetKey("mouse 0") && GunAmmo > 0) {
+			// Two shots are fired per trigger, so a volley needs two rounds.
+			if(Input.GetKey("mouse 0") && GunAmmo > 1) {
 				// Strict ">" with the timer reset to 0 means the interval is a little over
 				// GunShotRate and, at low frame rates, rounded up to whole frames.
 				if(TimeSinceLastGunShot > GunShotRate) {
@@ -303,9 +303,9 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 					}
 					(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).up * -150);
 				}
-				if(RocketShotMuzzle) {
-					// Uses ObjectCopy from the rocket spawn above; without a RocketShot prefab
-					// this reads whatever ObjectCopy held last.
+				if(RocketShotMuzzle && RocketShot) {
+					// Uses ObjectCopy from the rocket spawn above, so it needs the RocketShot
+					// prefab too.
 					MuzzleCopy = Instantiate(RocketShotMuzzle, (ObjectCopy as Transform).position, UpperBody.rotation);
 					(MuzzleCopy as Transform).Translate((MuzzleCopy as Transform).transform.forward * 0.1f, Space.Self);
 				}
@@ -333,8 +333,8 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 
 				PowerUp.particleEmitter.emit = true;
 
-				if(LaserShotPowerUpSound) {
-					// Played every frame while held, so the clip stacks on itself.
+				if(LaserShotPowerUpSound && Input.GetKeyDown("mouse 0")) {
+					// Played once, when the trigger is pressed.
 					audio.PlayOneShot(LaserShotPowerUpSound);
 				}
 			}
@@ -411,8 +411,8 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 		}
 
 		if(Shield < MaxShield) {
-			// Flat amount per frame, so regeneration depends on frame rate; it can overshoot by up
-			// to one step before the next frame snaps it to MaxShield.
+			// Flat amount per frame, so regeneration depends on frame rate; an overshoot is
+			// clamped to MaxShield below.
 			Shield += ShieldRegenerate;
 		}
 		else {
@@ -420,7 +420,7 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 				Shield = MaxShield;
 			}
 		}
-		Mathf.Clamp(Shield, 0, MaxShield);
+		Shield = Mathf.Clamp(Shield, 0, MaxShield);
 
 		// Smoke emitters stack: each 10% of MaxHealth lost below half turns on one more, up to
 		// five at 10%.

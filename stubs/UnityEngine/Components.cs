@@ -5,7 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AudioClip : Object { }
+	public class AudioClip : Object
+	{
+		public float length;
+	}
 
 	public class AudioSource : Behaviour
 	{
@@ -14,6 +17,15 @@ namespace UnityEngine
 		/// <summary>The clip PlayOneShot last played, for the host to see.</summary>
 		public AudioClip lastPlayed { get; private set; }
 		public void PlayOneShot(AudioClip clip) { if (clip) lastPlayed = clip; }
+
+		/// <summary>Plays the clip from a new object at the point, which goes when the clip has played.</summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			var go = new GameObject("One shot audio");
+			go.transform.position = position;
+			go.AddComponent<AudioSource>().PlayOneShot(clip);
+			Destroy(go, clip.length);
+		}
 	}
 
 	public static class AudioListener
