@@ -230,7 +230,7 @@ public class PlayerControls : MonoBehaviour {
 			}
 			
 			// Fire Input
-			Plane PlayerPlane = new Plane(Vector3.up, (transform.position + Vector3.zero));
+			Plane PlayerPlane = new Plane(Vector3.up, transform.position);
 			Ray RayMouse = Camera.main.ScreenPointToRay(Input.mousePosition);
 			float HitDist = 0.0f;
 			// The reticle follows the mouse projected onto a horizontal plane at the player's
@@ -338,7 +338,7 @@ public class PlayerControls : MonoBehaviour {
 					if (RocketShotMuzzle && RocketShot) {
 						Transform clone1;
 						clone1 = Instantiate(RocketShotMuzzle, RocketClone.position, UpperBody.rotation) as Transform;
-						clone1.Translate(clone1.transform.forward * 0.1f, Space.World);
+						clone1.Translate(clone1.forward * 0.1f, Space.World);
 					}
 					RocketAmmo--;
 					GameObject.Find("Statistics").GetComponent<Statistics>().CurrentRocketShots++;
@@ -376,8 +376,8 @@ public class PlayerControls : MonoBehaviour {
 					LaserClone.Translate(UpperBody.forward * -0.1f, Space.World);
 					LaserShotWidth = LaserShotMinWidth + (LaserShotMaxWidth - LaserShotMinWidth) * (TimeSinceLaserPowerUp / LaserShotPowerUpTime);
 					LaserClone.GetComponent<LineRenderer>().SetWidth(LaserShotWidth, LaserShotWidth);
-					LaserClone.transform.GetComponent<LaserShot>().LaserWidth = LaserShotWidth;
-					LaserClone.transform.GetComponent<LaserShot>().Damage = LaserShotDamage;
+					LaserClone.GetComponent<LaserShot>().LaserWidth = LaserShotWidth;
+					LaserClone.GetComponent<LaserShot>().Damage = LaserShotDamage;
 					// Charge resets only after the width and damage have been computed from it.
 					TimeSinceLaserPowerUp = 0.0f;
 					Transform clone1;

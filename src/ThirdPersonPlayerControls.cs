@@ -70,8 +70,8 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 	private float GunTipRotation;
 	private float LaserTipRotation;
 	private float LaserShotWidth;
-	private Object ObjectCopy;
-	private Object MuzzleCopy;
+	private Transform ObjectCopy;
+	private Transform MuzzleCopy;
 	private float MaxHealth;
 	private float MaxShield;
 	private int HighScore;
@@ -117,7 +117,7 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 			else {
 				SpeedX = -MaxSpeedX;
 			}
-			RotateTarget = new Vector3 (270, -0, 0);
+			RotateTarget = new Vector3 (270, 0, 0);
 		}
 		else {
 			// With no key held the speed decays by 10% per frame, so it approaches zero but is
@@ -207,10 +207,10 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 
 		// Ground plane through the robot's own height, so the reticle sits level with the robot
 		// wherever the camera points.
-		Plane p = new Plane(Vector3.up, (transform.position + new Vector3 (0, 0, 0)));
+		Plane p = new Plane(Vector3.up, transform.position);
 		Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
 		float d = 0;
-		if(p.Raycast(r, out d) == true) {
+		if(p.Raycast(r, out d)) {
 			Vector3 hit = r.GetPoint(d);
 			Reticle.position = hit;
 
@@ -231,48 +231,48 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 				if(TimeSinceLastGunShot > GunShotRate) {
 					TimeSinceLastGunShot = 0;
 					if(GunShot) {
-						ObjectCopy = Instantiate(GunShot, LeftGun.position, LeftGun.rotation);
-						(ObjectCopy as Transform).Translate(LeftGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
-						(ObjectCopy as Transform).Translate(UpperBody.forward * 0.3f, Space.Self);
-						(ObjectCopy as Transform).Rotate(LeftGun.right * Random.Range(-GunShotSpread, GunShotSpread), Space.World);
-						(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).right * GunShotSpeed);
+						ObjectCopy = Instantiate(GunShot, LeftGun.position, LeftGun.rotation) as Transform;
+						ObjectCopy.Translate(LeftGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
+						ObjectCopy.Translate(UpperBody.forward * 0.3f, Space.Self);
+						ObjectCopy.Rotate(LeftGun.right * Random.Range(-GunShotSpread, GunShotSpread), Space.World);
+						ObjectCopy.rigidbody.AddForce(ObjectCopy.right * GunShotSpeed);
 
 						// The right shot copies LeftGun's rotation too, so both shots start with
 						// the same aim and differ only in spread.
-						ObjectCopy = Instantiate(GunShot, RightGun.position, LeftGun.rotation);
-						(ObjectCopy as Transform).Translate(RightGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
-						(ObjectCopy as Transform).Translate(UpperBody.forward * 0.3f, Space.Self);
-						(ObjectCopy as Transform).Rotate(RightGun.right * Random.Range(-GunShotSpread, GunShotSpread), Space.World);
-						(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).right * GunShotSpeed);
+						ObjectCopy = Instantiate(GunShot, RightGun.position, LeftGun.rotation) as Transform;
+						ObjectCopy.Translate(RightGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
+						ObjectCopy.Translate(UpperBody.forward * 0.3f, Space.Self);
+						ObjectCopy.Rotate(RightGun.right * Random.Range(-GunShotSpread, GunShotSpread), Space.World);
+						ObjectCopy.rigidbody.AddForce(ObjectCopy.right * GunShotSpeed);
 					}
 					if(GunShotMuzzle) {
-						ObjectCopy = Instantiate(GunShotMuzzle, LeftGun.position, LeftGun.rotation);
-						(ObjectCopy as Transform).Translate(LeftGun.right * 0.2f, Space.Self);
-						(ObjectCopy as Transform).localScale = new Vector3 (Random.Range(0.5f, 1f), Random.Range(0.3f, 0.6f), Random.Range(0.3f, 0.6f));
+						ObjectCopy = Instantiate(GunShotMuzzle, LeftGun.position, LeftGun.rotation) as Transform;
+						ObjectCopy.Translate(LeftGun.right * 0.2f, Space.Self);
+						ObjectCopy.localScale = new Vector3 (Random.Range(0.5f, 1f), Random.Range(0.3f, 0.6f), Random.Range(0.3f, 0.6f));
 						// Muzzle flash lives 0.1 s; the ejected barrels/casings below live 10 s.
-						Destroy((ObjectCopy as Transform).gameObject, 0.1f);
+						Destroy(ObjectCopy.gameObject, 0.1f);
 
-						ObjectCopy = Instantiate(GunShotMuzzle, RightGun.position, LeftGun.rotation);
-						(ObjectCopy as Transform).Translate(RightGun.right * -0.2f, Space.Self);
-						(ObjectCopy as Transform).localScale = new Vector3 (Random.Range(0.5f, 1f), Random.Range(0.3f, 0.6f), Random.Range(0.3f, 0.6f));
-						Destroy((ObjectCopy as Transform).gameObject, 0.1f);
+						ObjectCopy = Instantiate(GunShotMuzzle, RightGun.position, LeftGun.rotation) as Transform;
+						ObjectCopy.Translate(RightGun.right * -0.2f, Space.Self);
+						ObjectCopy.localScale = new Vector3 (Random.Range(0.5f, 1f), Random.Range(0.3f, 0.6f), Random.Range(0.3f, 0.6f));
+						Destroy(ObjectCopy.gameObject, 0.1f);
 					}
 					if(GunShotBarrel) {
-						ObjectCopy = Instantiate(GunShotBarrel, LeftGun.position, LeftGun.rotation);
-						(ObjectCopy as Transform).Translate(LeftGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
-						(ObjectCopy as Transform).Rotate(LeftGun.up * 90, Space.Self);
-						(ObjectCopy as Transform).Rotate(LeftGun.forward * Random.Range(-45, 45), Space.Self);
-						(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).up * 30);
-						(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).right * -80);
-						Destroy((ObjectCopy as Transform).gameObject, 10);
+						ObjectCopy = Instantiate(GunShotBarrel, LeftGun.position, LeftGun.rotation) as Transform;
+						ObjectCopy.Translate(LeftGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
+						ObjectCopy.Rotate(LeftGun.up * 90, Space.Self);
+						ObjectCopy.Rotate(LeftGun.forward * Random.Range(-45, 45), Space.Self);
+						ObjectCopy.rigidbody.AddForce(ObjectCopy.up * 30);
+						ObjectCopy.rigidbody.AddForce(ObjectCopy.right * -80);
+						Destroy(ObjectCopy.gameObject, 10);
 
-						ObjectCopy = Instantiate(GunShotBarrel, RightGun.position, LeftGun.rotation);
-						(ObjectCopy as Transform).Translate(RightGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
-						(ObjectCopy as Transform).Rotate(LeftGun.up * 90, Space.Self);
-						(ObjectCopy as Transform).Rotate(LeftGun.forward * Random.Range(-45, 45), Space.Self);
-						(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).up * -30);
-						(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).right * -80);
-						Destroy((ObjectCopy as Transform).gameObject, 10);
+						ObjectCopy = Instantiate(GunShotBarrel, RightGun.position, LeftGun.rotation) as Transform;
+						ObjectCopy.Translate(RightGun.forward * Random.Range(-0.01f, 0.03f), Space.World);
+						ObjectCopy.Rotate(LeftGun.up * 90, Space.Self);
+						ObjectCopy.Rotate(LeftGun.forward * Random.Range(-45, 45), Space.Self);
+						ObjectCopy.rigidbody.AddForce(ObjectCopy.up * -30);
+						ObjectCopy.rigidbody.AddForce(ObjectCopy.right * -80);
+						Destroy(ObjectCopy.gameObject, 10);
 					}
 					GunAmmo -= 2;
 					GameObject.Find("Statistics").GetComponent<Statistics>().CurrentGunShots += 2;
@@ -291,23 +291,23 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 			if(RocketAmmo > 0 && Input.GetKey("mouse 0") && TimeSinceLastRocketShot > RocketShotRate) {
 				TimeSinceLastRocketShot = 0;
 				if(RocketShot) {
-					ObjectCopy = Instantiate(RocketShot, Rocket.position, Rocket.rotation);
+					ObjectCopy = Instantiate(RocketShot, Rocket.position, Rocket.rotation) as Transform;
 					if(Random.value > 0.5) {
-						(ObjectCopy as Transform).Translate(Rocket.right * -0.05f, Space.Self);
+						ObjectCopy.Translate(Rocket.right * -0.05f, Space.Self);
 					}
 					else {
-						(ObjectCopy as Transform).Translate(Rocket.right * 0.05f, Space.Self);
+						ObjectCopy.Translate(Rocket.right * 0.05f, Space.Self);
 					}
 					if(Random.value > 0.5) {
-						(ObjectCopy as Transform).Translate(Rocket.forward * 0.05f, Space.Self);
+						ObjectCopy.Translate(Rocket.forward * 0.05f, Space.Self);
 					}
-					(ObjectCopy as Transform).rigidbody.AddForce((ObjectCopy as Transform).up * -150);
+					ObjectCopy.rigidbody.AddForce(ObjectCopy.up * -150);
 				}
 				if(RocketShotMuzzle && RocketShot) {
 					// Uses ObjectCopy from the rocket spawn above, so it needs the RocketShot
 					// prefab too.
-					MuzzleCopy = Instantiate(RocketShotMuzzle, (ObjectCopy as Transform).position, UpperBody.rotation);
-					(MuzzleCopy as Transform).Translate((MuzzleCopy as Transform).transform.forward * 0.1f, Space.Self);
+					MuzzleCopy = Instantiate(RocketShotMuzzle, ObjectCopy.position, UpperBody.rotation) as Transform;
+					MuzzleCopy.Translate(MuzzleCopy.forward * 0.1f, Space.Self);
 				}
 				RocketAmmo--;
 				GameObject.Find("Statistics").GetComponent<Statistics>().CurrentRocketShots++;
@@ -347,21 +347,21 @@ public class ThirdPersonPlayerControls : MonoBehaviour
 				// damage.
 				LaserShotDamage = LaserShotMinDamage + (LaserShotMaxDamage - LaserShotMinDamage) * (TimeSinceLaserPowerUp / LaserShotPowerUpTime);
 
-				ObjectCopy = Instantiate(LaserShot, LaserTip.position, UpperBody.rotation);
-				(ObjectCopy as Transform).Rotate(UpperBody.up * -90, Space.World);
-				(ObjectCopy as Transform).Translate(UpperBody.forward * -0.1f, Space.Self);
+				ObjectCopy = Instantiate(LaserShot, LaserTip.position, UpperBody.rotation) as Transform;
+				ObjectCopy.Rotate(UpperBody.up * -90, Space.World);
+				ObjectCopy.Translate(UpperBody.forward * -0.1f, Space.Self);
 				// Same fraction for width: 1.5 s of 3 s gives 0.01 + 0.19 * 0.5 = 0.105.
 				LaserShotWidth = LaserShotMinWidth + (LaserShotMaxWidth - LaserShotMinWidth) * (TimeSinceLaserPowerUp / LaserShotPowerUpTime);
-				(ObjectCopy as Transform).GetComponent<LineRenderer>().SetWidth(LaserShotWidth, LaserShotWidth);
-				(ObjectCopy as Transform).GetComponent<LaserShot>().LaserWidth = LaserShotWidth;
-				(ObjectCopy as Transform).GetComponent<LaserShot>().Damage = LaserShotDamage;
+				ObjectCopy.GetComponent<LineRenderer>().SetWidth(LaserShotWidth, LaserShotWidth);
+				ObjectCopy.GetComponent<LaserShot>().LaserWidth = LaserShotWidth;
+				ObjectCopy.GetComponent<LaserShot>().Damage = LaserShotDamage;
 
 				// Reset only after damage and width are computed from it.
 				TimeSinceLaserPowerUp = 0;
 
-				ObjectCopy = Instantiate(LaserShotMuzzle, LaserTip.position, UpperBody.rotation);
-				(ObjectCopy as Transform).particleEmitter.minEmission = LaserShotDamage * 2;
-				(ObjectCopy as Transform).particleEmitter.maxEmission = LaserShotDamage * 4;
+				ObjectCopy = Instantiate(LaserShotMuzzle, LaserTip.position, UpperBody.rotation) as Transform;
+				ObjectCopy.particleEmitter.minEmission = LaserShotDamage * 2;
+				ObjectCopy.particleEmitter.maxEmission = LaserShotDamage * 4;
 
 				PowerUp.particleEmitter.emit = false;
 
