@@ -46,7 +46,7 @@ public class EnemySpawner : MonoBehaviour {
 	
 	public AudioClip NewWaveSound;
 	
-	private UnityEngine.Object RandomSpawnPoint;
+	private GameObject RandomSpawnPoint;
 	private System.Collections.ArrayList SpawnPoints = new System.Collections.ArrayList();
 	private System.Collections.ArrayList SpawnOrder = new System.Collections.ArrayList();
 	
@@ -135,8 +135,8 @@ public class EnemySpawner : MonoBehaviour {
 					SpawnPoints.AddRange(GameObject.FindGameObjectsWithTag("SpawnPoint"));
 					// Rounding the scaled random value gives the first and last points half the
 					// weight of the others.
-					RandomSpawnPoint = (UnityEngine.Object)SpawnPoints[(int) Mathf.Round(UnityEngine.Random.value * (SpawnPoints.Count - 1))];
-					Instantiate(SpawnOrder[0] as Transform, ((GameObject)RandomSpawnPoint).transform.position, Quaternion.identity);
+					RandomSpawnPoint = (GameObject)SpawnPoints[(int) Mathf.Round(UnityEngine.Random.value * (SpawnPoints.Count - 1))];
+					Instantiate(SpawnOrder[0] as Transform, RandomSpawnPoint.transform.position, Quaternion.identity);
 					SpawnOrder.RemoveAt(0);
 			
 				} else if (UnityEngine.GameObject.FindGameObjectsWithTag("Enemy").Length == 0) {
@@ -176,16 +176,16 @@ public class EnemySpawner : MonoBehaviour {
 		SpawnDelay = SpawnDelayStart - SpawnDelayDecrease*(CurrentLevel - 1); // Recalculate variables
 		
 		//Build the enemy spawning order
-		List<Transform> warships = new List<Transform>(new Transform[] { Enemy1, Enemy2, Enemy3, Enemy4, Enemy5 });
-		List<int> shipCounts = new List<int>(new int[] { Enemy1Count, Enemy2Count, Enemy3Count, Enemy4Count, Enemy5Count });
+		List<Transform> enemies = new List<Transform>(new Transform[] { Enemy1, Enemy2, Enemy3, Enemy4, Enemy5 });
+		List<int> enemyCounts = new List<int>(new int[] { Enemy1Count, Enemy2Count, Enemy3Count, Enemy4Count, Enemy5Count });
 
-		for (int i = 0; i < shipCounts.Count; i++) {
+		for (int i = 0; i < enemyCounts.Count; i++) {
 
-			while (shipCounts[i] > 0) {
+			while (enemyCounts[i] > 0) {
 
 				//Insert at the front
-				SpawnOrder.Insert(0, warships[i]);
-				shipCounts[i] = shipCounts[i] - 1;
+				SpawnOrder.Insert(0, enemies[i]);
+				enemyCounts[i] = enemyCounts[i] - 1;
 				
 			}
 		}
@@ -195,8 +195,8 @@ public class EnemySpawner : MonoBehaviour {
 			
 			// Range(0,i) excludes i, so an element is never left in place by this swap.
 			int r = UnityEngine.Random.Range(0,i);
-			Transform tmp = (Transform)SpawnOrder.ToArray()[i];
-			SpawnOrder[i] = (Transform)SpawnOrder.ToArray()[r];
+			Transform tmp = (Transform)SpawnOrder[i];
+			SpawnOrder[i] = SpawnOrder[r];
 			SpawnOrder[r] = tmp;
 		}
 	}

@@ -212,7 +212,7 @@ public class MainMenu : MonoBehaviour {
 		{
 			using (AndroidJavaObject objActivity = classAndroid.GetStatic<AndroidJavaObject>("ctx"))
 			{
-				string share_value=objActivity.Call<string>("ShareOption", " check it out 'Dino Shooter' -https://play.google.com/store/apps/details?id=games.action.ls");
+				objActivity.Call<string>("ShareOption", " check it out 'Dino Shooter' -https://play.google.com/store/apps/details?id=games.action.ls");
 			}
 		}
 	}

@@ -110,19 +110,19 @@ public class RocketShot : MonoBehaviour
 			transform.Find("Smoke").parent = null;
 		}
 			
-		// destory the rocket itself
+		// destroy the rocket itself
 		Destroy (this.gameObject);
 		
-		foreach (GameObject Enemy in GameObject.FindGameObjectsWithTag("Enemy"))
+		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy"))
 		{
-			if (Vector3.Distance (Enemy.transform.position, transform.position) < HitRange && Enemy.GetComponent<Enemy>().Health > 0)
+			if (Vector3.Distance (enemy.transform.position, transform.position) < HitRange && enemy.GetComponent<Enemy>().Health > 0)
 			{
 				// Splash damage is 40% of Damage, rounded; with Damage 1 it rounds to 0, so only
 				// Damage 2 or more splashes. A directly hit enemy in range takes both splash and
 				// direct damage; enemies already dead are passed over, so a kill counts once.
-				Enemy.GetComponent<Enemy>().Health -= (int)Mathf.Round(Damage * 0.4f);
+				enemy.GetComponent<Enemy>().Health -= (int)Mathf.Round(Damage * 0.4f);
 				
-				if (Enemy.GetComponent<Enemy>().Health <= 0)
+				if (enemy.GetComponent<Enemy>().Health <= 0)
 				{
 					GameObject.Find ("Statistics").GetComponent<Statistics>().CurrentEnemiesKilledByRocket += 1;
 				}

@@ -17,7 +17,7 @@ public class gamelogic_engine : MonoBehaviour {
 	public static int _CheckSound;
 	public GameObject privacy_policy_prompt;
 	public static int fullAds_counter;
-	private int temp;
+	private int swipe_frames;
 	public static int show_fulladscounter=0;
 	public static bool is_active_menu=false;
 	public static bool is_show_prompt=false;
@@ -172,16 +172,16 @@ public class gamelogic_engine : MonoBehaviour {
 
 	private void SwipeTexture(){
 		if(is_show_prompt){
-			// temp counts 0 to 51 before wrapping; below 30 it shows download_games, from 30 on it
-			// shows more_games, so the texture alternates.
-			if(temp>=30){
+			// swipe_frames counts 0 to 51 before wrapping; below 30 it shows download_games, from 30
+			// on it shows more_games, so the texture alternates.
+			if(swipe_frames>=30){
 				games=more_games;
-			}else if(temp<30)
+			}else if(swipe_frames<30)
 				games=download_games;
 
-			if(temp>50)
-				temp=0;
-			temp++;
+			if(swipe_frames>50)
+				swipe_frames=0;
+			swipe_frames++;
 		}
 	}
 

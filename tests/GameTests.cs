@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 to 22: the Game, win, lose and ThirdPerson scenes.</summary>
+/// <summary>The Game, win, lose and ThirdPerson scenes.</summary>
 public class GameTests
 {
 	static PlayerControls Mech { get { return Play.Find<PlayerControls>("PlayerMech"); } }

@@ -4,7 +4,7 @@ using com.games.apps.main;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 9: the Boot and Start scenes.</summary>
+/// <summary>The Boot and Start scenes.</summary>
 public class MenuTests
 {
 	/// <summary>Boot after consent: straight on to the Start scene, with the menu up.</summary>
